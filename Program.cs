@@ -12,11 +12,18 @@ foreach (var arg in args)
     Input.axes["Horizontal"] = keys.Contains('d') ? 1 : keys.Contains('a') ? -1 : 0;
     Input.keys.Clear();
     if (keys.Contains('b')) Input.keys.Add(KeyCode.Space);
-    for (int frame = 0; frame < int.Parse(arg.Split(':')[1]); frame++)
+    for (int step = 0; step < int.Parse(arg.Split(':')[1]); step++)
     {
+        Time.deltaTime = 0.02f;
         car.SendMessage("FixedUpdate");
-        car.SendMessage("Update");
-        car.coroutines.RemoveAll(routine => !routine.MoveNext());
+        car.transform.eulerAngles.Y = car.rigidbody.rotation.y;
+        car.coroutines.RemoveAll(routine => routine.Current != null && !routine.MoveNext());
+        Time.deltaTime = 0.02f / 3;
+        for (int frame = 0; frame < 3; frame++)
+        {
+            car.SendMessage("Update");
+            car.coroutines.RemoveAll(routine => routine.Current == null && !routine.MoveNext());
+        }
     }
     Console.WriteLine($"{arg}: speed {car.rigidbody.velocity.magnitude:0.0}, heading {car.transform.eulerAngles.y:0}");
 }

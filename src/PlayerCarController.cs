@@ -65,7 +65,7 @@ public class PlayerCarController : MonoBehaviour
             // With turnSensitivity 1 this turns 100 degrees per second.
             float newAngle = Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetAngle, turnSensitivity * Time.deltaTime * 100);
             rb.MoveRotation(Quaternion.Euler(0, newAngle, 0));
-            yield return null;
+            yield return new WaitForFixedUpdate();
         }
         // Lands exactly on the target, which the loop only gets within 0.5 degrees of.
         rb.MoveRotation(Quaternion.Euler(0, targetAngle, 0));

@@ -35,9 +35,12 @@ public class Rigidbody
     public Transform transform;
     public float mass = 1;
     public Vector3 velocity;
+    public Quaternion rotation;
     public void AddForce(Vector3 force) => velocity += force * Time.deltaTime / mass;
-    public void MoveRotation(Quaternion rotation) => transform.eulerAngles = new(0, rotation.y, 0);
+    public void MoveRotation(Quaternion rotation) => this.rotation = rotation;
 }
+
+public class WaitForFixedUpdate { }
 
 public class MonoBehaviour
 {
