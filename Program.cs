@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 var car = new PlayerCarController();
-car.rigidbody = new Rigidbody { transform = car.transform, mass = 5 };
+car.rigidbody = new Rigidbody { mass = 5 };
 car.SendMessage("Start");
 foreach (var arg in args)
 {

@@ -32,7 +32,6 @@ public class Transform
 
 public class Rigidbody
 {
-    public Transform transform;
     public float mass = 1;
     public Vector3 velocity;
     public Quaternion rotation;
@@ -67,7 +66,7 @@ public static class Input
 
 public static class Time
 {
-    public static float deltaTime = 0.02f;
+    public static float deltaTime;
 }
 
 public enum KeyCode { Space }
