@@ -32,7 +32,7 @@ public class Transform
 
 public class Rigidbody
 {
-    public float mass = 1;
+    public float mass;
     public Vector3 velocity;
     public Quaternion rotation;
     public void AddForce(Vector3 force) => velocity += force * Time.deltaTime / mass;
